@@ -56,7 +56,10 @@ namespace Tests
                 Assert.Equal("追加的一行", doc.MainDocumentPart.Document.Body.LastChild.InnerText);
             }
         }
+    }
 
+    public class SaveDialogTests
+    {
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
