@@ -47,9 +47,8 @@ namespace SolneZa
         /// <returns></returns>
         public static byte[] StringToBytes(string str)
         {
-            // Always encodes as UTF-8 regardless of which decoder produced the string, so a round
-            // trip with BytesToString(bytes) can change non-ASCII text.
-            return Encoding.UTF8.GetBytes(str);
+            // Encodes with Encoding.Default, the same encoding BytesToString(bytes) decodes with.
+            return Encoding.Default.GetBytes(str);
         }
 
         /// <summary>

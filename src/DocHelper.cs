@@ -84,15 +84,16 @@ namespace SolneZa
                 RunFonts runFonts1 = new RunFonts() { EastAsia = "等线 (中文正文)" };
                 // FontSize is measured in half-points, so "20" is 10 pt.
                 FontSize fontSize1 = new FontSize() { Val = "20" };
-                Color color = new Color() { Val = "black" };
+                Color color = new Color() { Val = "000000" };
 
+                runProperties.Append(runFonts1);
                 runProperties.Append(color);
                 runProperties.Append(fontSize1);
-                runProperties.Append(runFonts1);
                 run.Append(runProperties);
                 run.Append(new Text(str));
                 para.Append(run);
-                wordDoc.MainDocumentPart.Document.Body.Append(para);
+                Body body = wordDoc.MainDocumentPart.Document.Body;
+                body.InsertBefore(para, body.GetFirstChild<SectionProperties>());
                 wordDoc.MainDocumentPart.Document.Save();
             }
         }
@@ -134,7 +135,7 @@ namespace SolneZa
             Run run = bookmark.PreviousSibling<Run>();
             if (run != null)
             {
-                Text text = run.GetFirstChild<Text>();
+                Text text = run.GetFirstChild<Text>() ?? run.AppendChild(new Text());
                 text.Text += content;
             }
             else

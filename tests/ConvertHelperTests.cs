@@ -14,7 +14,7 @@ namespace Tests
             Assert.Equal("ab", ConvertHelper.BytesToString(new byte[] { 0x61, 0x62 }));
             Assert.Equal("a\u00e9", ConvertHelper.BytesToString(new byte[] { 0x61, 0xE9 }, Encoding.GetEncoding("iso-8859-1")));
             Assert.Equal("a\u00e9", ConvertHelper.BytesUTF8_ToString(utf8));
-            Assert.Equal(utf8, ConvertHelper.StringToBytes("a\u00e9"));
+            Assert.Equal(Encoding.Default.GetBytes("a\u00e9"), ConvertHelper.StringToBytes("a\u00e9"));
         }
 
         // 数字字符串用整数与指数写法，在任何区域设置下解析结果相同

@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Validation;
 using DocumentFormat.OpenXml.Wordprocessing;
 using Newtonsoft.Json.Linq;
 using SolneZa;
@@ -22,26 +23,30 @@ namespace Tests
             {
                 MainDocumentPart main = doc.AddMainDocumentPart();
                 main.AddNewPart<HeaderPart>().Header = new Header(Para(null, "title"));
-                main.Document = new Document(new Body(Para("Name: ", "name"), Para(null, "city_1"), Para("at ", "city_2")));
+                main.Document = new Document(new Body(Para("Name: ", "name"), Para(null, "city_1"), Para("at ", "city_2"),
+                    new Paragraph(new Run(new TabChar()), new BookmarkStart { Name = "tab", Id = "0" }, new BookmarkEnd { Id = "0" }), new SectionProperties()));
             }
         }
 
-        private static Paragraph Para(string text, string bookmark)
+        private int id;
+
+        private Paragraph Para(string text, string bookmark)
         {
+            string n = (++id).ToString();
             var para = new Paragraph();
             if (text != null) para.Append(new Run(new Text(text) { Space = SpaceProcessingModeValues.Preserve }));
-            para.Append(new BookmarkStart { Name = bookmark, Id = bookmark }, new BookmarkEnd { Id = bookmark });
+            para.Append(new BookmarkStart { Name = bookmark, Id = n }, new BookmarkEnd { Id = n });
             return para;
         }
 
         [Fact]
         public void CreateDocumentFillsBookmarks()
         {
-            DocHelper.CreateDocument(file, JObject.Parse("{ 'name': 'Ann', 'city': 'Oslo', 'title': '报告', 'other': 1 }"));
+            DocHelper.CreateDocument(file, JObject.Parse("{ 'name': 'Ann', 'city': 'Oslo', 'title': '报告', 'tab': 'x', 'other': 1 }"));
             using (var doc = WordprocessingDocument.Open(file, false))
             {
                 Paragraph[] paras = doc.MainDocumentPart.Document.Body.Elements<Paragraph>().ToArray();
-                Assert.Equal(new[] { "Name: Ann", "Oslo", "at Oslo" }, paras.Select(p => p.InnerText));
+                Assert.Equal(new[] { "Name: Ann", "Oslo", "at Oslo", "x" }, paras.Select(p => p.InnerText));
                 Assert.Single(paras[0].Elements<Run>());
                 Assert.Equal("报告", doc.MainDocumentPart.HeaderParts.Single().Header.InnerText);
             }
@@ -53,7 +58,9 @@ namespace Tests
             DocHelper.DocumentAppend(file, "追加的一行");
             using (var doc = WordprocessingDocument.Open(file, false))
             {
-                Assert.Equal("追加的一行", doc.MainDocumentPart.Document.Body.LastChild.InnerText);
+                Assert.Equal("追加的一行", doc.MainDocumentPart.Document.Body.Elements<Paragraph>().Last().InnerText);
+                // Word rejects a document that breaks the schema, such as a color "black" or a paragraph after sectPr
+                Assert.Empty(new OpenXmlValidator().Validate(doc).Select(e => e.Description));
             }
         }
     }
