@@ -24,17 +24,18 @@ namespace Tests
                 MainDocumentPart main = doc.AddMainDocumentPart();
                 main.AddNewPart<HeaderPart>().Header = new Header(Para(null, "title"));
                 main.Document = new Document(new Body(Para("Name: ", "name"), Para(null, "city_1"), Para("at ", "city_2"),
-                    new Paragraph(new Run(new TabChar()), new BookmarkStart { Name = "tab", Id = "0" }, new BookmarkEnd { Id = "0" }), new SectionProperties()));
+                    Para(null, "tab", new Run(new TabChar())), new SectionProperties()));
             }
         }
 
         private int id;
 
-        private Paragraph Para(string text, string bookmark)
+        private Paragraph Para(string text, string bookmark, Run run = null)
         {
             string n = (++id).ToString();
             var para = new Paragraph();
-            if (text != null) para.Append(new Run(new Text(text) { Space = SpaceProcessingModeValues.Preserve }));
+            if (text != null) run = new Run(new Text(text) { Space = SpaceProcessingModeValues.Preserve });
+            if (run != null) para.Append(run);
             para.Append(new BookmarkStart { Name = bookmark, Id = n }, new BookmarkEnd { Id = n });
             return para;
         }
