@@ -21,16 +21,16 @@ namespace SolneZa
         public static string GetSaveFile(string defaultName)
         {
             string file = "";
-            SaveFileDialog saveFileDialog1 = new SaveFileDialog();
-            saveFileDialog1.Filter = "word文件|*.docx";
-            saveFileDialog1.FilterIndex = 1;
-            saveFileDialog1.RestoreDirectory = true;
-            saveFileDialog1.FileName = defaultName;
+            SaveFileDialog saveFileDialog = new SaveFileDialog();
+            saveFileDialog.Filter = "word文件|*.docx";
+            saveFileDialog.FilterIndex = 1;
+            saveFileDialog.RestoreDirectory = true;
+            saveFileDialog.FileName = defaultName;
             // ShowDialog requires an STA thread. Cancelling leaves file empty, so callers must
             // treat "" as "no path chosen".
-            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                file = saveFileDialog1.FileName;
+                file = saveFileDialog.FileName;
             }
             return file;
         }
@@ -81,14 +81,14 @@ namespace SolneZa
                 RunProperties runProperties = new RunProperties();
                 // EastAsia sets the font only for East Asian characters. Other scripts keep the
                 // document default.
-                RunFonts runFonts1 = new RunFonts() { EastAsia = "等线 (中文正文)" };
+                RunFonts runFonts = new RunFonts() { EastAsia = "等线 (中文正文)" };
                 // FontSize is measured in half-points, so "20" is 10 pt.
-                FontSize fontSize1 = new FontSize() { Val = "20" };
+                FontSize fontSize = new FontSize() { Val = "20" };
                 Color color = new Color() { Val = "000000" };
 
-                runProperties.Append(runFonts1);
+                runProperties.Append(runFonts);
                 runProperties.Append(color);
-                runProperties.Append(fontSize1);
+                runProperties.Append(fontSize);
                 run.Append(runProperties);
                 run.Append(new Text(str));
                 para.Append(run);
